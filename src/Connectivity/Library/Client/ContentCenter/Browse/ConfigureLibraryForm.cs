@@ -59,6 +59,47 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             Initialize();
         }
 
+        private void Initialize()
+        {
+            FontUtil.SetControlFont(this, InvAppWrapper.CurrentFont);
+            ImageList btnImageList = new ImageList();
+            btnImageList.Images.Add((System.Drawing.Icon)m_res.GetObject("command.help"));
+            m_btnHelp.Image = btnImageList.Images[0];
+
+            ToolStripButton NewButton(string name, string text, System.Drawing.Image image)
+            {
+                ToolStripButton button = new ToolStripButton(text, image);
+                button.Name = name;
+                button.AccessibleName = text;
+                return button;
+            }
+            m_tbbUpdateTool = NewButton("m_tbbUpdateTool", "Update", Resources.UpdateTool);
+            m_tbbAddLibs = NewButton("m_tbbAddLibs", "Create", Resources.AddLibrary);
+            m_tbbDelLibs = NewButton("m_tbbDelLibs", "Delete", Resources.DeleteLibrary);
+            m_tbbTransferLibs = NewButton("m_tbbTransferLibs", "Transfer", Resources.TransferLibraries);
+            m_tbbLibProp = NewButton("m_tbbLibProp", "Properties", Resources.LibraryProperties);
+            m_toolBar.Items.AddRange(new ToolStripItem[] { m_tbbUpdateTool, m_tbbAddLibs, m_tbbDelLibs, m_tbbTransferLibs, m_tbbLibProp });
+            m_toolBar.Renderer = new ToolStripPlainRenderer();
+
+            // The image indexes follow the LIB*IMAGEINDEX constants.
+            listLibraries.CheckBoxes = true;
+            listLibraries.SmallImageList = new ImageList();
+            listLibraries.SmallImageList.Images.AddRange(new System.Drawing.Image[] {
+                Resources.LibReadOnly, Resources.LibReadWrite, Resources.LibReadOnlyMigrate,
+                Resources.LibReadWriteMigrate, Resources.LibReadOnlySync, Resources.LibReadWriteSync });
+
+            ToolStripMenuItem mnuOpenInExplorer = new ToolStripMenuItem("Open in Explorer", null, mnuOpenInExplorer_Click);
+            mnuOpenInExplorer.Name = "mnuOpenInExplorer";
+            ContextMenu1.Items.Add(mnuOpenInExplorer);
+            listLibraries.ContextMenuStrip = ContextMenu1;
+            AdjustContextMenuState(null);
+
+            // The size that FormClosing saved.
+            System.Drawing.Size size = RegistryUtils.GetConfigureFormSize();
+            if (!size.IsEmpty)
+                Size = size;
+        }
+
         private void LoadItemLibraries()
         {
             listLibraries.Items.Clear();

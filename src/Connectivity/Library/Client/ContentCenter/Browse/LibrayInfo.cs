@@ -157,7 +157,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         protected override void OnInsert(int index, object value)
         {
-            if (value.GetType() != Type.GetType("Connectivity.Library.Common.ContentCenter.SimpleObjects.LibInfo"))
+            if (value.GetType() != typeof(LibInfo))
             {
                 throw new ArgumentException("value must be of type Library.", "value");
             }
@@ -165,7 +165,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         protected override void OnRemove(int index, object value)
         {
-            if (value.GetType() != Type.GetType("Connectivity.Library.Common.ContentCenter.SimpleObjects.LibInfo"))
+            if (value.GetType() != typeof(LibInfo))
             {
                 throw new ArgumentException("value must be of type Library.", "value");
             }
@@ -173,7 +173,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         protected override void OnSet(int index, object oldValue, object newValue)
         {
-            if (newValue.GetType() != Type.GetType("Connectivity.Library.Common.ContentCenter.SimpleObjects.LibInfo"))
+            if (newValue.GetType() != typeof(LibInfo))
             {
                 throw new ArgumentException("newValue must be of type Library.", "newValue");
             }
@@ -181,7 +181,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         protected override void OnValidate(object value)
         {
-            if (value.GetType() != Type.GetType("Connectivity.Library.Common.ContentCenter.SimpleObjects.LibInfo"))
+            if (value.GetType() != typeof(LibInfo))
                 throw new ArgumentException("value must be of type Library.");
         }
 

@@ -1,0 +1,4 @@
+using System.Reflection;
+using Autodesk.InventorBuilder;
+
+[assembly: AssemblyVersion(VersionInfo.AssemblyVersion)]
