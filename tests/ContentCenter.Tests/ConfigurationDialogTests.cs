@@ -244,7 +244,7 @@ namespace ContentCenter.Tests
             Assert.Same(second, libs[0]);
             libs.Remove(second);
             Assert.Null(libs["id-b"]);
-            Assert.Equal(1, libs.Count);
+            Assert.Same(first, Assert.Single(libs));
         }
     }
 }
