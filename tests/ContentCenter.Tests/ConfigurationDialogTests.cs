@@ -54,8 +54,13 @@ namespace ContentCenter.Tests
         public void DialogReopensAtTheSizeItWasClosedWith()
         {
             string res;
-            m_harness.Show(form => form.Size = new System.Drawing.Size(700, 520), out res);
-            m_harness.Show(form => Assert.Equal(new System.Drawing.Size(700, 520), form.Size), out res);
+            System.Drawing.Size original = System.Drawing.Size.Empty;
+            m_harness.Show(form => { original = form.Size; form.Size = new System.Drawing.Size(700, 520); }, out res);
+            m_harness.Show(form =>
+            {
+                Assert.Equal(new System.Drawing.Size(700, 520), form.Size);
+                form.Size = original;
+            }, out res);
         }
 
         [Fact]
