@@ -1,6 +1,7 @@
 // Stand-in for the host CAD application's object, which is not rebuilt here: only what the dialog
 // calls. CIP waypoints are written to standard output when the setting CC_CIP_ENABLED is 1.
 using System;
+using ContentCenter.Stubs;
 
 namespace Inventor
 {
@@ -10,7 +11,7 @@ namespace Inventor
 
         public bool IsCIPEnabled
         {
-            get { return Environment.GetEnvironmentVariable("CC_CIP_ENABLED") == "1"; }
+            get { return LibraryStore.Setting("CC_CIP_ENABLED") == "1"; }
         }
 
         public ContentCenter ContentCenter
