@@ -110,6 +110,8 @@ namespace ContentCenter.Tests
                 Harness.ClickRow(form, "Fixtures");
                 Harness.ClickToolBar(form, "m_tbbLibProp");
                 Harness.WaitUntil(() => Harness.Row(form, "Jigs") != null);
+                // The reload leaves no row selected, so Delete, which takes the selected row, is off.
+                Assert.False(Harness.Find<ToolStrip>(form, "m_toolBar").Items["m_tbbDelLibs"].Enabled);
             }, out res);
             Assert.Contains("DisplayName=Jigs", File.ReadAllLines(m_harness.Library("Fixtures")));
         }
@@ -122,8 +124,10 @@ namespace ContentCenter.Tests
             {
                 // 5: read-write and needing an update; 1: read-write and up to date.
                 Assert.Equal(5, Harness.Row(form, "My Parts").ImageIndex);
+                Harness.ClickRow(form, "My Parts");
                 Harness.ClickToolBar(form, "m_tbbUpdateTool");
                 Assert.Equal(1, Harness.Row(form, "My Parts").ImageIndex);
+                Assert.False(Harness.Find<ToolStrip>(form, "m_toolBar").Items["m_tbbDelLibs"].Enabled);
             }, out res);
             Assert.Contains("Version=2025", File.ReadAllLines(m_harness.Library("MyParts")));
         }

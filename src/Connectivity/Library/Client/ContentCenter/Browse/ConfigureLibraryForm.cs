@@ -357,6 +357,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                 // sees the updated state.
                 InvAppWrapper.Application.ContentCenter.Refresh(false);//Refresh Inventor's Cache for connecting to server ,otherwise "There is currently no backup administration server available." string display.
                 LoadItemLibraries();
+                AdjustContextMenuState(null);
             }
 
             Cursor.Current = Cursors.Default;
@@ -801,6 +802,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                 {
                     sendCIP("LibraryProperties");
                     LoadItemLibraries();
+                    AdjustContextMenuState(null);
                 }
             });
         }
