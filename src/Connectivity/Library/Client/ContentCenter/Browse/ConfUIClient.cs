@@ -94,6 +94,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             Log logUserAnalytics = new Log("ConfUIClient::ShowConfigurationControl", "");
 
             strRes = string.Empty;
+            ConfigureLibraryForm form = null;
             try
             {
                 string strServerName = m_sc.RemoteHost;
@@ -129,7 +130,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                         existing.Add(item.ID.ToLower());
                 }
 
-                ConfigureLibraryForm form = new ConfigureLibraryForm(m_sc);
+                form = new ConfigureLibraryForm(m_sc);
 
                 // MUI for Non Readonly Project Files
                 form.InitializeControl(strPrjFileName, strServerName, strUserName, ConfigureLibraryForm.IsPrjCanModified(strPrjFileName), data, strConfigInFile);
@@ -163,6 +164,12 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             catch
             {
                 return false;
+            }
+            finally
+            {
+                // The dialog is disposed on every path, also when InitializeControl throws.
+                if (form != null)
+                    form.Dispose();
             }
         }
 

@@ -655,11 +655,14 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             }
             InvokeAction(() =>
             {
-                if (new Connectivity.Library.Client.ContentCenter.Browse.CreateLibraryForm(m_libs, sc).ShowDialog(this) == DialogResult.OK)
+                using (CreateLibraryForm createForm = new Connectivity.Library.Client.ContentCenter.Browse.CreateLibraryForm(m_libs, sc))
                 {
-                    sendCIP("CreateLibrary");
-                    LoadItemLibraries();
-                    AdjustContextMenuState(null);
+                    if (createForm.ShowDialog(this) == DialogResult.OK)
+                    {
+                        sendCIP("CreateLibrary");
+                        LoadItemLibraries();
+                        AdjustContextMenuState(null);
+                    }
                 }
             });
         }
@@ -798,11 +801,14 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             InvokeAction(() =>
             {
                 // Shows the library picked by the last mouse-up or check change.
-                if (new LibraryPropertyForm(m_sc, m_selectedLib).ShowDialog(this) == DialogResult.OK)
+                using (LibraryPropertyForm propertyForm = new LibraryPropertyForm(m_sc, m_selectedLib))
                 {
-                    sendCIP("LibraryProperties");
-                    LoadItemLibraries();
-                    AdjustContextMenuState(null);
+                    if (propertyForm.ShowDialog(this) == DialogResult.OK)
+                    {
+                        sendCIP("LibraryProperties");
+                        LoadItemLibraries();
+                        AdjustContextMenuState(null);
+                    }
                 }
             });
         }
