@@ -889,6 +889,10 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             {
                 MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            finally
+            {
+                explorer.Dispose();
+            }
         }
 
         private void ConfigureLibraryForm_FormClosing(object sender, FormClosingEventArgs e)
