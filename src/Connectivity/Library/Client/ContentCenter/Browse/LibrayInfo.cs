@@ -89,9 +89,11 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
     public class LibInfoCollection : System.Collections.CollectionBase
     {
         /// <summary>
-        /// A lookup by ID kept beside the list. Add and Insert overwrite any earlier entry with the
-        /// same ID in this lookup while the list keeps both, so the string indexer returns the
-        /// newer one.
+        /// A lookup by ID kept beside the list by the On...Complete overrides, so every change
+        /// that enters the list, including the inherited RemoveAt and Clear, reaches it. An
+        /// insert overwrites any earlier entry with the same ID in this lookup while the list
+        /// keeps both, so the string indexer returns the newer one; removing that one hands its
+        /// place to the last one left with the ID.
         /// </summary>
         private HybridDictionary m_dictionary = new HybridDictionary();
 
@@ -121,7 +123,6 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         public int Add(LibInfo value)
         {
-            m_dictionary[value.ID] = value;
             return (List.Add(value));
         }
 
@@ -133,19 +134,16 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
 
         public void Insert(int index, LibInfo value)
         {
-            m_dictionary[value.ID] = value;
             List.Insert(index, value);
         }
 
         public void Remove(LibInfo value)
         {
-            m_dictionary.Remove(value.ID);
             List.Remove(value);
         }
 
         public void RemoveAll()
         {
-            m_dictionary.Clear();
             List.Clear();
         }
 
@@ -183,6 +181,35 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
         {
             if (value.GetType() != typeof(LibInfo))
                 throw new ArgumentException("value must be of type Library.");
+        }
+
+        protected override void OnInsertComplete(int index, object value)
+        {
+            m_dictionary[((LibInfo)value).ID] = value;
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            string id = ((LibInfo)value).ID;
+            if (m_dictionary[id] != value)
+                return;
+            m_dictionary.Remove(id);
+            foreach (LibInfo info in List)
+            {
+                if (info.ID == id)
+                    m_dictionary[id] = info;
+            }
+        }
+
+        protected override void OnSetComplete(int index, object oldValue, object newValue)
+        {
+            OnRemoveComplete(index, oldValue);
+            OnInsertComplete(index, newValue);
+        }
+
+        protected override void OnClearComplete()
+        {
+            m_dictionary.Clear();
         }
 
     }
