@@ -34,10 +34,10 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
         /// </summary>
         private void Initialize()
         {
-            SignInUtil btv = new SignInUtil();
+            SignInUtil signIn = new SignInUtil();
 
             // CashedServer issue implementation: need to support multiple users
-            m_sc = btv.GetAnonymousSecurityContext();
+            m_sc = signIn.GetAnonymousSecurityContext();
             if (m_sc == null)
                 return;
 
@@ -256,7 +256,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             // The server name always comes from ManagedCentrum. For a library the server reported,
             // the names and read-only flag come from the server and the entry is marked available.
             // Otherwise they come from the description and it is unavailable.
-            ManagedCentrum c = new ManagedCentrum();
+            ManagedCentrum centrum = new ManagedCentrum();
             foreach (ManagedLibraryDescription lib in confDescriptions)
             {
                 try
@@ -266,7 +266,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                         continue;
 
                     string strDispName;      
-                    string strServer = c.GetServerName();
+                    string strServer = centrum.GetServerName();
                     string strAttachNaame;
                     bool isReadOnly;
                     bool bAvailable = false;

@@ -144,7 +144,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                 }
                 catch (ApplicationException ex)
                 {
-                    string libName = m_res.GetString("Title.CreateLibFailed");
+                    string strTitle = m_res.GetString("Title.CreateLibFailed");
                     string message;
                     // Shows the inner exception's message when there is one, otherwise the outer
                     // message.
@@ -152,33 +152,33 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                         message = m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.InnerException.Message;
                     else
                         message = m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.Message;
-                    MessageBox.Show(message, libName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(message, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     this.txtDisplayName.Focus();
                 }
                 catch (UnauthorizedAccessException ex)
                 {
-                    string libName = m_res.GetString("Title.CreateLibFailed");
-                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.Message, libName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    string strTitle = m_res.GetString("Title.CreateLibFailed");
+                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.Message, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     this.txtDisplayName.Focus();
                 }
                 catch (IOException ex)
                 {
-                    string libName = m_res.GetString("Title.CreateLibFailed");
-                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.Message, libName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    string strTitle = m_res.GetString("Title.CreateLibFailed");
+                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + ex.Message, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     this.txtDisplayName.Focus();
                 }
                 catch
                 {
                     // Any other exception shows a generic reason instead of its own message and
                     // leaves focus where it is.
-                    string libName = m_res.GetString("Title.CreateLibFailed");
-                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + m_res.GetString("Text.GeneralFailReason"), libName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    string strTitle = m_res.GetString("Title.CreateLibFailed");
+                    MessageBox.Show(m_res.GetString("Err.CreateLibFailed") + "\n\n" + m_res.GetString("Text.GeneralFailReason"), strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else
             {
-                string libName = m_res.GetString("Title.CreateLibFailed");
-                MessageBox.Show(String.Format(m_res.GetString("Text.LibraryAlreadyExists"), this.FileName), libName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                string strTitle = m_res.GetString("Title.CreateLibFailed");
+                MessageBox.Show(String.Format(m_res.GetString("Text.LibraryAlreadyExists"), this.FileName), strTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.txtDisplayName.Focus();
             }
         }
