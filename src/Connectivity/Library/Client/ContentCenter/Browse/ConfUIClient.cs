@@ -203,7 +203,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                     eLib.SetAttribute("DisplayName", libInfo.DisplayName);
                     eLib.SetAttribute("ServerName", libInfo.ServerName);
                     eLib.SetAttribute("LibraryAttachName", libInfo.AttachName);
-                    eLib.SetAttribute("InternalName", libInfo.ID.ToString());
+                    eLib.SetAttribute("InternalName", libInfo.ID);
                     eLib.SetAttribute("IsReadOnly", libInfo.ReadOnly.ToString());
 
                     nodeConfigs.AppendChild(eLib);

@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
@@ -228,8 +227,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             {
                 sName = string.Format(m_res.GetString("Configure.ReadOnlyFmt"), sName);
             }
-            string strTemp = m_res.GetString("Configure.CaptionFmt");
-            this.Text = string.Format(strTemp, sName);
+            this.Text = string.Format(m_res.GetString("Configure.CaptionFmt"), sName);
 
             XmlDocument doc = new System.Xml.XmlDocument();
             // With no resolver, external DTDs and entities referenced by the configuration XML are
@@ -257,16 +255,6 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             }
 
             m_libs = libs;
-
-            StringBuilder sb = new StringBuilder();
-            foreach (LibInfo lib in m_libs.Values)
-            {
-                if (lib.Available)
-                {
-                    sb.Append(lib.ID.ToLower());
-                    sb.Append(".");
-                }
-            }
 
             LoadItemLibraries();
         }
@@ -431,7 +419,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             }
             else
             {
-                oSorter.OrderOfSort = SortOrder.Ascending; ;
+                oSorter.OrderOfSort = SortOrder.Ascending;
                 oSorter.SortColumn = e.Column;
             }
             this.listLibraries.Sort();
@@ -795,8 +783,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             ToolStripMenuItem item = sender as ToolStripMenuItem;
             if (item != null)
             {
-                ToolStrip ctrl = item.Owner;
-                FireInvokeEvent(ctrl, item.Text);
+                FireInvokeEvent(item.Owner, item.Text);
             }
             InvokeAction(() =>
             {
@@ -846,8 +833,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             ToolStripMenuItem item = sender as ToolStripMenuItem;
             if (item != null)
             {
-                ToolStrip ctrl = item.Owner;
-                FireInvokeEvent(ctrl, item.Text);
+                FireInvokeEvent(item.Owner, item.Text);
             }
             DeleteLibrary();
         }

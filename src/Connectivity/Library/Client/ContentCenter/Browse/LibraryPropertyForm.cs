@@ -200,10 +200,6 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                     databaseLocation = Path.GetFileName(m_libToDisplay.FullPath);
                 }
 
-                //Get the version
-                string database_version = m_libToDisplay.DbVersion;
-
-
                 //Set the label values for the properties
                 this.lbCreateDateValue.Text = m_libToDisplay.CreateDate.ToString("d", System.Globalization.DateTimeFormatInfo.CurrentInfo);
 
@@ -221,7 +217,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
                 // against to decide whether to call the server.
                 this.txtDisplayNameValue.Text = m_libToDisplay.DisplayName;
                 this.lbFileNameValue.Text = databaseLocation;
-                this.lbVersionValue.Text = database_version;
+                this.lbVersionValue.Text = m_libToDisplay.DbVersion;
 
 
             }
