@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ContentCenter.Tests
 {
-    /// <summary>One test a job of the configuration dialog, opened through ConfUIClient.</summary>
+    /// <summary>One test for each task of the configuration dialog, opened through ConfUIClient.</summary>
     public sealed class ConfigurationDialogTests : IDisposable
     {
         private readonly Harness m_harness = new Harness();
