@@ -643,7 +643,7 @@ namespace Connectivity.Library.Client.ContentCenter.Browse
             }
             InvokeAction(() =>
             {
-                using (CreateLibraryForm createForm = new Connectivity.Library.Client.ContentCenter.Browse.CreateLibraryForm(m_libs, sc))
+                using (CreateLibraryForm createForm = new CreateLibraryForm(m_libs, sc))
                 {
                     if (createForm.ShowDialog(this) == DialogResult.OK)
                     {
